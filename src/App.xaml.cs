@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace AsystentDyrektora
+{
+    public partial class App : Application
+    {
+    }
+}

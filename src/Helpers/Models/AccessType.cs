@@ -1,0 +1,7 @@
+namespace Helpers.Models
+{
+    public class AccessType
+    {
+        public string Access { get; set; }
+    }
+}

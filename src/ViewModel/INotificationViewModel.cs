@@ -1,0 +1,9 @@
+namespace TwojAsystent.ViewModel
+{
+    public interface INotificationViewModel
+    {
+        int SignalCounter { get; }
+
+        void AddLoadedItemsToDisplayed();
+    }
+}
