@@ -26,7 +26,6 @@ namespace AsystentDyrektora.Managers
 
         private MainWindow window;
         private PortalConfigration portalConfiguration;
-        private string token;
         private List<NotificationModel> notificationModels;
         private ProductInfo ProductInfo;
         private SignalNotificationManager SignalNotificationManager = null;
@@ -35,9 +34,6 @@ namespace AsystentDyrektora.Managers
         {
             this.window = window;
             this.portalConfiguration = portalConfiguration;
-            // Captured once, so tip links built later by displayNotif use this value even if
-            // LoginManager.token changes. Calendar notices read the current token instead.
-            token = window.LoginManager.token;
             notificationModels = new List<NotificationModel>();
             ProductInfo = productInfo;
             SignalNotificationManager = signalNotificationManager;
@@ -92,9 +88,9 @@ namespace AsystentDyrektora.Managers
                     // fetching or comparing lands in the catch and only skips the notice.
                     string responseString = client.DownloadString(new Uri(prod));
 
-                    // Versions are compared as text, not number by number. The notice appears only
-                    // when the downloaded string sorts after VERSION.
-                    if (responseString.CompareTo(global::Helpers.Managers.Configuration.VERSION) > 0)
+                    // Versions are compared number by number. The notice appears only when the
+                    // downloaded version is newer than VERSION.
+                    if (new Version(responseString).CompareTo(new Version(global::Helpers.Managers.Configuration.VERSION)) > 0)
                     {
                         var updateNotif = new Notification(window, Notification.NotifType.update, DateTime.Now);
                         window.WindowManager.AdjustSize(updateNotif.ApplicationScaleTransform, updateNotif);
@@ -113,10 +109,10 @@ namespace AsystentDyrektora.Managers
         
         private void displayNotif(NotificationModel model, bool add) {
             window.TipNarrow.Visibility = Visibility.Visible;
-            window.WideView.TipsWide.DotVisibility = Visibility.Hidden;
+            window.WideView.TipsWide.DotVisibility = Visibility.Visible;
             Console.WriteLine("powiadomienie");
-            string url = $"https://www.portal.example/poradnia/moje-pytania/pytanie/{model.Id}?jwt={token}";
-            var tipNotif = new Notification(window, Notification.NotifType.tip, model.DocumentDate, model.Question, token, url, model.Answer);
+            string url = $"https://www.portal.example/poradnia/moje-pytania/pytanie/{model.Id}?jwt={window.LoginManager.token}";
+            var tipNotif = new Notification(window, Notification.NotifType.tip, model.DocumentDate, model.Question, window.LoginManager.token, url, model.Answer);
             window.WindowManager.AdjustSize(tipNotif.ApplicationScaleTransform, tipNotif);
             tipNotif.Left = SystemParameters.PrimaryScreenWidth - 300 - tipNotif.Width - 10;
             tipNotif.Top = SystemParameters.PrimaryScreenHeight - tipNotif.Height - 80;
@@ -126,11 +122,10 @@ namespace AsystentDyrektora.Managers
                 notificationModels.Add(model);
             }
 
-            // The narrow tip marker stays visible and the wide dot stays hidden until the notice
-            // is opened.
+            // The narrow tip marker and the wide dot stay visible until the notice is opened.
             tipNotif.OnOpen += delegate () {
                 window.TipNarrow.Visibility = Visibility.Hidden;
-                window.WideView.TipsWide.DotVisibility = Visibility.Visible;
+                window.WideView.TipsWide.DotVisibility = Visibility.Hidden;
             };
         }
         public void NotificationMessages()
@@ -180,11 +175,12 @@ namespace AsystentDyrektora.Managers
                         foreach (NotificationModel m in notificationModels)
                         {
                             // A known Id is shown again only when the portal's DocumentDate is
-                            // later than the stored one. add is false, so the stored entry keeps
-                            // its first date.
+                            // later than the stored one; the stored entry then takes the newer
+                            // date.
                             if (m.Id == model.Id && model.DocumentDate.CompareTo(m.DocumentDate) == 1)
                             {
                                 displayNotif(model, false);
+                                m.ChangedDate = model.ChangedDate;
                             }
                         }
                     }

@@ -77,9 +77,9 @@ namespace AsystentDyrektora.ViewModel
                     for (int i = 0; i < itemsCount; i++)
                     {
                         var doc = new Document(result.items[i]);
-                        // Every item except the one at index count - 1 gets a bottom border
-                        // through BorderWidth.
-                        doc.HasBorder = i != (count - 1);
+                        // Every item except the last one shown gets a bottom border through
+                        // BorderWidth.
+                        doc.HasBorder = i != (itemsCount - 1);
                         Documents.Add(doc);
                     }
                     CompletedEvent?.Invoke(Documents);

@@ -68,12 +68,12 @@ namespace AsystentDyrektora.ViewModel
                     var result = JsonSerializer.Deserialize<Events>(e.Result);
                     LatestNews = new ObservableCollection<News>();
                     // Shows min(count, items returned); count 5 with 3 items shows 3. Every item
-                    // except index count - 1 gets a bottom border.
+                    // except the last one shown gets a bottom border.
                     var itemsCount = count > result.items.Count ? result.items.Count : count;
                     for (int i = 0; i < itemsCount; i++)
                     {
                         var doc = new News(result.items[i]);
-                        doc.HasBorder = i != (count - 1);
+                        doc.HasBorder = i != (itemsCount - 1);
                         LatestNews.Add(doc);
                     }
                     CompletedEvent?.Invoke(LatestNews);
