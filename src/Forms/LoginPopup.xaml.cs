@@ -60,18 +60,18 @@ namespace AsystentDyrektora.Forms
             request.ContentType = "application/json";
             request.Method = "POST";
 
-            using (var streamWriter = new StreamWriter(request.GetRequestStream()))
-            {
-                var item = new
-                {
-                    login = login,
-                    password = password
-                };
-                string json = JsonSerializer.Serialize(item);
-                streamWriter.Write(json);
-            }
             try
             {
+                using (var streamWriter = new StreamWriter(request.GetRequestStream()))
+                {
+                    var item = new
+                    {
+                        login = login,
+                        password = password
+                    };
+                    string json = JsonSerializer.Serialize(item);
+                    streamWriter.Write(json);
+                }
                 HttpWebResponse httpResponse = (HttpWebResponse)(await request.GetResponseAsync());
                 string responseString;
                 using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))

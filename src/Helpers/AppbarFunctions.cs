@@ -122,6 +122,7 @@ namespace AsystentDyrektora.Helpers
                 if (info.IsRegistered)
                 {
                     Interop.SHAppBarMessage((int)Interop.AppBarMessages.Remove, ref abd);
+                    HwndSource.FromHwnd(abd.hWnd).RemoveHook(info.WndProc);
                     info.IsRegistered = false;
                 }
 
@@ -192,9 +193,8 @@ namespace AsystentDyrektora.Helpers
             //correction for bug in public static Rect WorkingArea { get; } class
             Rect wac = GetActualWorkArea(info, appbarWindow as MainWindow);
 
-            Vector wa_ = m.Transform(new Vector(wac.Width, wac.Height));
-            Point wal = m.Transform(new Point(wac.Left, wac.Top));
-            Rect wa = new Rect(wal, wa_);
+            // The monitor work area is already in device pixels, the unit the shell takes.
+            Rect wa = wac;
 
             Console.WriteLine(wa);
 
@@ -202,8 +202,6 @@ namespace AsystentDyrektora.Helpers
             // Top and bottom span the whole monitor work area, whichever edge is used.
             abd.rc.top = (int)wa.Top;
             abd.rc.bottom = (int)wa.Bottom;
-
-            var dpi = VisualTreeHelper.GetDpi(appbarWindow);
 
             // On the left edge the strip runs from the work-area left edge over the element's
             // pixel width. Left 0 and width 300 gives 0 to 300.
@@ -214,7 +212,7 @@ namespace AsystentDyrektora.Helpers
             }
             else
             {
-                abd.rc.right = (int)(wa.Right / dpi.DpiScaleX);
+                abd.rc.right = (int)wa.Right;
                 abd.rc.left = abd.rc.right - (int)Math.Round(toCalc.X);
             }
 

@@ -43,9 +43,9 @@ namespace AsystentDyrektora.Managers
         {
             var dpi = VisualTreeHelper.GetDpi(window);
             var width = SystemParameters.PrimaryScreenWidth;
-            // Below 1900 pixels wide, the content is scaled by the inverse DPI factor. At 125%,
+            // Below 1920 pixels wide, the content is scaled by the inverse DPI factor. At 125%,
             // ScaleX becomes 0.8 and a 400-wide window becomes 320. The int cast drops fractions.
-            if (width < 1900) {
+            if (width < 1920) {
                 scaleTransform.ScaleX = 1 / dpi.DpiScaleX;
                 scaleTransform.ScaleY = 1 / dpi.DpiScaleY;
 

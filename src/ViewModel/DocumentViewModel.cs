@@ -26,7 +26,7 @@ namespace AsystentDyrektora.ViewModel
         public delegate void DownloadCompletedEvent(ObservableCollection<Document> documents);
         public DownloadCompletedEvent CompletedEvent;
 
-        public Visibility LoaderVisibility => itemsDownloaded ? Visibility.Visible : Visibility.Visible;
+        public Visibility LoaderVisibility => itemsDownloaded ? Visibility.Hidden : Visibility.Visible;
 
         private bool itemsDownloaded = false;
         private int count;
@@ -83,7 +83,7 @@ namespace AsystentDyrektora.ViewModel
                         Documents.Add(doc);
                     }
                     CompletedEvent?.Invoke(Documents);
-                    itemsDownloaded = false;
+                    itemsDownloaded = true;
                 }
             };
         }

@@ -26,7 +26,7 @@ namespace AsystentDyrektora.ViewModel
         public delegate void ErrorOccuredEvent(Exception exception);
         public ErrorOccuredEvent ErrorEvent;
 
-        public Visibility LoaderVisibility => itemsDownloaded ? Visibility.Visible : Visibility.Visible;
+        public Visibility LoaderVisibility => itemsDownloaded ? Visibility.Hidden : Visibility.Visible;
 
         private bool itemsDownloaded = false;
         private int count;
@@ -77,7 +77,7 @@ namespace AsystentDyrektora.ViewModel
                         LatestNews.Add(doc);
                     }
                     CompletedEvent?.Invoke(LatestNews);
-                    itemsDownloaded = false;
+                    itemsDownloaded = true;
                 }
             };
         }
