@@ -191,10 +191,8 @@ namespace AsystentDyrektora.Helpers
                 m.Transform(new Vector(appbarWindow.ActualWidth, appbarWindow.ActualHeight));
 
             //correction for bug in public static Rect WorkingArea { get; } class
-            Rect wac = GetActualWorkArea(info, appbarWindow as MainWindow);
-
             // The monitor work area is already in device pixels, the unit the shell takes.
-            Rect wa = wac;
+            Rect wa = GetActualWorkArea(info, appbarWindow as MainWindow);
 
             Console.WriteLine(wa);
 
