@@ -29,8 +29,8 @@ namespace AsystentDyrektora.Forms
                 Console.WriteLine(r);
             }
             var resourceName = "TwojAsystent.html.regulations.htm";
-            using (Stream eventLogStream = assembly.GetManifestResourceStream(resourceName))
-            using (StreamReader reader = new StreamReader(eventLogStream))
+            using (Stream regulationsStream = assembly.GetManifestResourceStream(resourceName))
+            using (StreamReader reader = new StreamReader(regulationsStream))
             {
                 this.Browser.NavigateToString(reader.ReadToEnd());
             }

@@ -87,9 +87,9 @@ namespace AsystentDyrektora.Forms
                 request.Headers.Add("Authorization", "Bearer " + loginResponse.Token);
 
                 httpResponse = (HttpWebResponse)(await request.GetResponseAsync());
-                using (var streamReader2 = new StreamReader(httpResponse.GetResponseStream()))
+                using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                 {
-                    responseString = streamReader2.ReadToEnd();
+                    responseString = streamReader.ReadToEnd();
                     Console.WriteLine(responseString);
                     Manager.UserAccess = new AccessType { Access = "paidAccount" };
 
@@ -217,9 +217,9 @@ namespace AsystentDyrektora.Forms
                         }
                         {
                             HttpWebResponse httpResponse = (HttpWebResponse)(await request.GetResponseAsync());
-                            using (var streamReader2 = new StreamReader(httpResponse.GetResponseStream()))
+                            using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                             {
-                                var responseString = streamReader2.ReadToEnd();
+                                var responseString = streamReader.ReadToEnd();
 
                             }
                         }
@@ -248,8 +248,8 @@ namespace AsystentDyrektora.Forms
         {
             if (state != LoginState.CheckMail)
             {
-                LicenceForm loginForm = new LicenceForm(Manager);
-                loginForm.Show();
+                LicenceForm licenceForm = new LicenceForm(Manager);
+                licenceForm.Show();
             }
         }
     }
