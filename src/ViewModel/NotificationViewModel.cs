@@ -31,17 +31,15 @@ namespace AsystentDyrektora.ViewModel
         {
             if (token == null || !InternetAvailability.IsInternetAvailable())
                 return null;
-            using var client = new WebClient();
             var url = $"{apiUrl}current-user/take-advice/questions?onlyUpdated";
             try
             {
-                System.Net.HttpWebRequest wrGETURL;
-                wrGETURL = (HttpWebRequest)WebRequest.Create(url);
-                wrGETURL.PreAuthenticate = true;
-                wrGETURL.Method = "GET";
+                var request = (HttpWebRequest)WebRequest.Create(url);
+                request.PreAuthenticate = true;
+                request.Method = "GET";
                 // The token is sent as a bearer Authorization header.
-                wrGETURL.Headers.Add("Authorization", "Bearer " + token);
-                HttpWebResponse httpWebResponse = (HttpWebResponse)wrGETURL.GetResponse();
+                request.Headers.Add("Authorization", "Bearer " + token);
+                HttpWebResponse httpWebResponse = (HttpWebResponse)request.GetResponse();
                 System.Console.WriteLine("pobrane");
                 using var responseReader = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
                 var downloadedData = responseReader.ReadToEnd();
