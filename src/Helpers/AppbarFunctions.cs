@@ -126,7 +126,6 @@ namespace AsystentDyrektora.Helpers
                     info.IsRegistered = false;
                 }
 
-                rounded = 0;
                 // Dropping the entry means the next docking starts from a fresh RegisterInfo and
                 // registers with the shell again.
                 RegisteredWindowInfo.Remove(appbarWindow);
@@ -183,12 +182,12 @@ namespace AsystentDyrektora.Helpers
             abd.uEdge = (int)info.Edge;
 
             //compensations for different dpi scales
-            Matrix m = PresentationSource.FromVisual(appbarWindow).CompositionTarget.TransformToDevice;
-            Matrix inverted = PresentationSource.FromVisual(appbarWindow).CompositionTarget.TransformFromDevice;
+            Matrix toDevice = PresentationSource.FromVisual(appbarWindow).CompositionTarget.TransformToDevice;
+            Matrix fromDevice = PresentationSource.FromVisual(appbarWindow).CompositionTarget.TransformFromDevice;
 
-            //WidthPx - real window width
-            Vector toCalc = childElement != null ? m.Transform(new Vector(childElement.ActualWidth, childElement.ActualHeight)) :
-                m.Transform(new Vector(appbarWindow.ActualWidth, appbarWindow.ActualHeight));
+            //sizePx - real size of the element, or of the window, in pixels
+            Vector sizePx = childElement != null ? toDevice.Transform(new Vector(childElement.ActualWidth, childElement.ActualHeight)) :
+                toDevice.Transform(new Vector(appbarWindow.ActualWidth, appbarWindow.ActualHeight));
 
             //correction for bug in public static Rect WorkingArea { get; } class
             // The monitor work area is already in device pixels, the unit the shell takes.
@@ -206,24 +205,24 @@ namespace AsystentDyrektora.Helpers
             if (abd.uEdge == (int)Interop.ABEdge.ABE_LEFT)
             {
                 abd.rc.left = (int)(wa.Left);
-                abd.rc.right = abd.rc.left + (int)Math.Round(toCalc.X);
+                abd.rc.right = abd.rc.left + (int)Math.Round(sizePx.X);
             }
             else
             {
                 abd.rc.right = (int)wa.Right;
-                abd.rc.left = abd.rc.right - (int)Math.Round(toCalc.X);
+                abd.rc.left = abd.rc.right - (int)Math.Round(sizePx.X);
             }
 
             // Query the system for an approved size and position. 
-            Interop.SHAppBarMessage((int)Interop.AbMsg.Query, ref abd);
+            Interop.SHAppBarMessage((int)Interop.AppBarMessages.Query, ref abd);
 
             // Pass the final bounding rectangle to the system. 
-            Interop.SHAppBarMessage((int)Interop.AbMsg.Set, ref abd);
+            Interop.SHAppBarMessage((int)Interop.AppBarMessages.Set, ref abd);
 
             // Converts the shell's approved rect back to logical units. The width is taken as
             // absolute in case right lies left of left.
-            Point posReal = inverted.Transform(new Point(abd.rc.left, abd.rc.top));
-            Vector sizeReal = inverted.Transform(new Vector(abd.rc.right - abd.rc.left, abd.rc.bottom - abd.rc.top));
+            Point posReal = fromDevice.Transform(new Point(abd.rc.left, abd.rc.top));
+            Vector sizeReal = fromDevice.Transform(new Vector(abd.rc.right - abd.rc.left, abd.rc.bottom - abd.rc.top));
             info.DockedSize = new Rect(posReal, new Size(sizeReal.X > 0 ? sizeReal.X : -sizeReal.X, sizeReal.Y));
 
             // A caller-supplied rect overrides the approved one in what is stored and returned.
@@ -237,17 +236,12 @@ namespace AsystentDyrektora.Helpers
 
         private static Rect GetActualWorkArea(RegisterInfo info, MainWindow window)
         {
-            IntPtr primaryHandle = new WindowInteropHelper(info.Window).Handle;
+            IntPtr windowHandle = new WindowInteropHelper(info.Window).Handle;
             // Uses the work area of the monitor holding the window, or of the primary monitor when
             // the window is on none.
-            var temp = GetMonitorWorkArea(Interop.MonitorFromWindow(primaryHandle, Interop.MonitorDefaultTo.MONITOR_DEFAULTTOPRIMARY));
-            var right = temp.right;
-            var left = temp.left;
+            var workArea = GetMonitorWorkArea(Interop.MonitorFromWindow(windowHandle, Interop.MonitorDefaultTo.MONITOR_DEFAULTTOPRIMARY));
 
-
-            Rect rect = new Rect(new Point(left, temp.top), new Point(right, temp.bottom));
-
-            return rect;
+            return new Rect(new Point(workArea.left, workArea.top), new Point(workArea.right, workArea.bottom));
         }
 
         private static Interop.Rect GetMonitorWorkArea(IntPtr hMonitor)
