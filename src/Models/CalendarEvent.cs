@@ -95,7 +95,7 @@ namespace AsystentDyrektora.Models
         public string FormattedDate
         {
             // Day and full Polish month name, without the year.
-            get { return $"{this.EventDate.ToString("dd MMMM", new System.Globalization.CultureInfo("pl"))}"; }
+            get { return this.EventDate.ToString("dd MMMM", new System.Globalization.CultureInfo("pl")); }
 
         }
 

@@ -58,7 +58,7 @@ namespace AsystentDyrektora.Models
                 {
                     // Stores the cleaned text: tag-shaped markup removed, newlines dropped, then
                     // trimmed. For example, "<p>Hello\n world</p> " becomes "Hello world".
-                    description = Regex.Replace((string)value, @"<(.|\n)*?>", string.Empty).Replace("\n", "").Trim();
+                    description = Regex.Replace(value, @"<(.|\n)*?>", string.Empty).Replace("\n", "").Trim();
                     RaisePropertyChanged("Description");
                     RaisePropertyChanged("ShortDescription");
                 }
@@ -160,7 +160,7 @@ namespace AsystentDyrektora.Models
             get
             {
                 // Day, full Polish month name and year.
-                return $"{DocumentDate.ToString("dd MMMM yyyy", new System.Globalization.CultureInfo("pl"))}";
+                return DocumentDate.ToString("dd MMMM yyyy", new System.Globalization.CultureInfo("pl"));
             }
         }
 

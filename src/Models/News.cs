@@ -50,7 +50,7 @@ namespace AsystentDyrektora.Models
                 {
                     return "";
                 }
-                return $"icons/green_dot.png";
+                return "icons/green_dot.png";
             }
         }
 

@@ -48,17 +48,17 @@ namespace AsystentDyrektora.ViewModel
                 count = global::Helpers.Managers.ConfigurationManager.NumberOfNews;
             }
             this.count = count;
-            List<string> indecesArray = new List<string>();
+            List<string> indexParameters = new List<string>();
             foreach (var index in indices)
             {
                 // Each index becomes its own repeated parameter, e.g. [3, 7] gives
                 // indexes=3&indexes=7. An empty list leaves a trailing & after perPage=50.
-                indecesArray.Add($"indexes={index.ToString()}");
+                indexParameters.Add($"indexes={index}");
             }
             using var client = new WebClient();
             // At most 50 items come back per request, so a count above 50 still yields no more
             // than 50.
-            var url = $"{api_url}documents?ex[image]=1&perPage=50&" + string.Join('&', indecesArray);
+            var url = $"{api_url}documents?ex[image]=1&perPage=50&" + string.Join('&', indexParameters);
             client.DownloadStringAsync(new Uri(url));
             client.DownloadStringCompleted += (sender, e) =>
             {

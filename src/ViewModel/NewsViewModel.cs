@@ -43,18 +43,18 @@ namespace AsystentDyrektora.ViewModel
                 count = global::Helpers.Managers.ConfigurationManager.NumberOfNews;
             }
             this.count = count;
-            List<string> indecesArray = new List<string>();
+            List<string> indexParameters = new List<string>();
             // Cleared at the start of each load, so an error from an earlier call is not read as
             // this one's.
             ApiException = null;
             foreach (var index in indices)
             {
                 // Each index becomes a repeated parameter, e.g. [3, 7] gives indexes=3&indexes=7.
-                indecesArray.Add($"indexes={index.ToString()}");
+                indexParameters.Add($"indexes={index}");
             }
             using var client = new WebClient();
             // At most 50 items come back per request.
-            var url = $"{api_url}documents?perPage=50&" + string.Join('&', indecesArray);
+            var url = $"{api_url}documents?perPage=50&" + string.Join('&', indexParameters);
             client.DownloadStringAsync(new Uri(url));
             client.DownloadStringCompleted += (sender, e) =>
             {
