@@ -53,14 +53,14 @@ namespace AsystentDyrektora.Managers
                 SignalNotificationManager.Save();
             }
 
-            foreach (var  data in model.CalendarEvents) {
-                if (data.EventDate.Date.Equals(DateTime.Today))
+            foreach (var calendarEvent in model.CalendarEvents) {
+                if (calendarEvent.EventDate.Date.Equals(DateTime.Today))
                 {
                     // CalendarIds is saved configuration, so each event pops up at most once, even
                     // across restarts. Only events dated today are considered.
-                    if (!(ConfigurationManager.Configuration.CalendarIds.Contains(data.Id)))
+                    if (!(ConfigurationManager.Configuration.CalendarIds.Contains(calendarEvent.Id)))
                     {
-                        var calendarNotif = new Notification(window, Notification.NotifType.calendar, data.EventDate, data.Title, window.LoginManager.token);
+                        var calendarNotif = new Notification(window, Notification.NotifType.calendar, calendarEvent.EventDate, calendarEvent.Title, window.LoginManager.token);
                         window.WindowManager.AdjustSize(calendarNotif.ApplicationScaleTransform, calendarNotif);
                         // Anchors the notice from the right edge. For a 1920-wide screen and a
                         // 350-wide notice, Left = 1920 - 300 - 350 - 10 = 1260. AdjustSize must
@@ -70,7 +70,7 @@ namespace AsystentDyrektora.Managers
                         calendarNotif.Show();
                         // Saved right after each add, so a notice already shown stays recorded
                         // even if a later iteration throws.
-                        ConfigurationManager.Configuration.CalendarIds.Add(data.Id);
+                        ConfigurationManager.Configuration.CalendarIds.Add(calendarEvent.Id);
                         ConfigurationManager.SaveConfiguration();
                     }
                 } 
@@ -82,11 +82,9 @@ namespace AsystentDyrektora.Managers
             using (WebClient client = new WebClient())
             {
                 try {
-                    string prod = ProductInfo.ProductReleaseVersion;
-
                     // ProductReleaseVersion is used as the address to fetch. Any failure while
                     // fetching or comparing lands in the catch and only skips the notice.
-                    string responseString = client.DownloadString(new Uri(prod));
+                    string responseString = client.DownloadString(new Uri(ProductInfo.ProductReleaseVersion));
 
                     // Versions are compared number by number. The notice appears only when the
                     // downloaded version is newer than VERSION.
